@@ -1,0 +1,12 @@
+// Stand-in for TextMeshPro's UI text: written for this project from its callers; only the colour
+// that DropIn3 fades.
+using UnityEngine;
+
+namespace TMPro
+{
+	public class TextMeshProUGUI : Component
+	{
+		public string text = "";
+		public Color color = Color.white;
+	}
+}
