@@ -34,7 +34,7 @@ public abstract class Play
 
 	protected static GameObject Obj(string name)
 	{
-		return Engine.Objects.Where(o => o.name == name).OrderBy(o => !o.activeInHierarchy).First();
+		return Engine.Objects.Where(o => o.name == name).OrderBy(o => !o.activeInHierarchy).FirstOrDefault();
 	}
 
 	protected static string Label(string name) { return Obj(name).GetComponent<Text>().text; }

@@ -252,7 +252,7 @@ namespace DG.Tweening
 
 		public static Tween DOFade(this Text text, float endValue, float duration)
 		{
-			return DOTween.By(text, () => text.color, c => text.color = c, duration, (s, k) => new Color(s.r, s.g, s.b, s.a + (endValue - s.a) * k));
+			return DOTween.To(text, () => text.color.a, a => text.color = new Color(text.color.r, text.color.g, text.color.b, a), endValue, duration, (a, b, k) => a + (b - a) * k);
 		}
 	}
 }
