@@ -326,7 +326,7 @@ public class Game : MonoBehaviour {
 			if (Player) {
 				if (onFinishTrigger) {
                 // Saving Score Here
-					if (JumpScript.NeckChest.GetComponent<Rigidbody> ().velocity.magnitude < 0.02 && JumpScript.isLanding && finishTimer > 1 && !leaderboardPanel.activeSelf) {
+					if (JumpScript.NeckChest.GetComponent<Rigidbody> ().velocity.magnitude < 0.02 && JumpScript.isLanding && finishTimer > 1 && !leaderboardPanel.activeSelf && !tutorialcompletePanel.activeSelf) {
 
 					if (GooglePlayConnection.State == GPConnectionState.STATE_CONNECTED) {
 						SA_Singleton<GooglePlayManager>.instance.SubmitScoreById(LEADERBOARD_ID, Mathf.RoundToInt(jumpScore * scoreMultiplier));

@@ -65,6 +65,6 @@ public abstract class Play
 	// Lands upright on the finish and waits for the landed panel.
 	protected static string LandOnFinish(int jump = 1, int level = 1)
 	{
-		return Run("turn LowerBody 350", "enter L" + level + "F" + jump, "hit FrontFoot 0 -3 0", "frames 100");
+		return Run("turn LowerBody 350", "enter L" + level + "F" + jump, "hit FrontFoot 0 -3 0", "frames 130");
 	}
 }
