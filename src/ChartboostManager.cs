@@ -221,7 +221,7 @@ public class ChartboostManager : MonoBehaviour {
     /// </summary>
     void didCompleteRewardedVideo(CBLocation location, int reward)
     {
-        PlayerPrefs.SetInt(gamescript.levelKey, -1);
+        PlayerPrefs.SetInt(gamescript.key, -1);
 
         gamescript.startUnlockTimer = System.DateTime.Now;
         // PlayerPrefs has no 64-bit setter, so the ToBinary long is stored as decimal text. The
