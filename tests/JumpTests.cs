@@ -7,6 +7,7 @@ public class JumpTests : Play
 	[Fact]
 	public void JumpStepsThroughItsPosesWithSounds()
 	{
+		Assert.Contains("key", Run("key space", "frames 1"));
 		StartJump(1, 1);
 		string output = Steps(1);
 		Assert.Equal(1, Player.step);
