@@ -100,6 +100,7 @@ public class JumpTests : Play
 		Assert.DoesNotContain("grunt", Run("hit Head 4 0 0"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Flops"));
 		Run("frames 100");
+		Assert.Equal(rig, Obj("CameraRig").transform.position);
 		Assert.Equal("", Label("ComboLabel"));
 		Assert.False(Obj("HitRayParticle(Clone)"));
 		Game.scoreMultiplier = 2f;

@@ -62,6 +62,7 @@ public class MenuTests : Play
 		Assert.False(Obj("Music").GetComponent<AudioSource>().isPlaying);
 		Assert.Contains("[sound] _manager: start", output);
 		Assert.False(Obj("LevelSelect").activeSelf);
+		Assert.Equal(0f, Obj("LevelSelect").GetComponent<CanvasGroup>().alpha);
 		Run("frames 25");
 		Assert.Equal(1f, Obj("InGamePanel").GetComponent<CanvasGroup>().alpha);
 		Assert.True(Obj("InGamePanel").activeSelf);
@@ -73,7 +74,9 @@ public class MenuTests : Play
 		StartJump(1, 1);
 		Run("click _manager Game.HomeButton", "frames 110");
 		Assert.True(Obj("LevelSelect").activeSelf);
+		Assert.Equal(1f, Obj("LevelSelect").GetComponent<CanvasGroup>().alpha);
 		Assert.False(Obj("InGamePanel").activeSelf);
+		Assert.Equal(0f, Obj("InGamePanel").GetComponent<CanvasGroup>().alpha);
 		Assert.False(Obj("Player(Clone)"));
 		Run("click _manager Game.SettingsButtonOnLevelSelect", "frames 40");
 		Assert.True(Obj("SettingsPanel").activeSelf);

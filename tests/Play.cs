@@ -14,19 +14,23 @@ public abstract class Play
 	protected Play()
 	{
 		PlayerPrefs.DeleteAll();
-		Run("# start");
+		Open();
 	}
 
+	// Opens the game as the phone does: a new process that loads the scene.
+	protected static string Open() { return Capture(Program.Start); }
+
 	protected static string Run(params string[] lines)
+	{
+		return Capture(() => { foreach (string line in lines) Program.Execute(line); });
+	}
+
+	static string Capture(Action play)
 	{
 		TextWriter console = Console.Out;
 		var output = new StringWriter();
 		Console.SetOut(output);
-		try
-		{
-			if (lines[0] == "# start") Program.Start();
-			foreach (string line in lines) Program.Execute(line);
-		}
+		try { play(); }
 		finally { Console.SetOut(console); }
 		Assert.DoesNotContain("Exception", output.ToString());
 		return output.ToString();

@@ -47,7 +47,8 @@ public class ServiceTests : Play
 		Run("click _manager Game.NextButton", "frames 2");
 		Assert.Equal(2, Game.JumpNumber);
 		Assert.Contains("[ad] rewarded video", Run("click Chartboost ChartboostManager.LaunchVideo"));
-		Run("# start", "frames 1");
+		Open();
+		Run("frames 1");
 		Assert.Equal(2, Game.howManyUnlocks);
 		Assert.Equal(Game.startUnlockTimer.ToBinary().ToString(), PlayerPrefs.GetString("PrefsTime"));
 	}

@@ -119,7 +119,6 @@ namespace UnityEngine
 		public static float time;
 		public static int frameCount;
 		public const float deltaTime = 0.02f;
-		public const float fixedDeltaTime = 0.02f;
 	}
 
 	public enum KeyCode { Space }
