@@ -167,7 +167,7 @@ namespace UnityEngine
 
 		internal void RemoveComponent(Component c)
 		{
-			if (c is Behaviour b && b.enabled && activeInHierarchy) Engine.Call(b as MonoBehaviour, "OnDisable");
+			if (c is MonoBehaviour b && b.enabled && activeInHierarchy) Engine.Call(b, "OnDisable");
 			Engine.Forget(c);
 			components.Remove(c);
 			c.destroyed = true;
