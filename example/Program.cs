@@ -47,6 +47,7 @@ public static class Program
 		bool onObject = w.Length > 1 && new[] { "click", "hit", "enter", "turn", "velocity" }.Contains(w[0]);
 		GameObject target = onObject ? Find(w[1]) : null;
 		if (onObject && target == null) return;
+		if (onObject && !target.activeInHierarchy) { Console.WriteLine("inactive object: " + target.name); return; }
 		switch (w[0])
 		{
 			case "frames":
@@ -75,6 +76,10 @@ public static class Program
 			case "signin":
 				GooglePlayConnection.SignIn("Player");
 				Console.WriteLine("signed in to Google Play");
+				break;
+			case "show" when w.Length == 2 && w[1] == "sky":
+				Color tint = RenderSettings.skybox.GetColor("_Tint");
+				Console.WriteLine(string.Format(Inv, "sky: tint=({0:F3}, {1:F3}, {2:F3}) rotation={3:F2}", tint.r, tint.g, tint.b, RenderSettings.skybox.GetFloat("_Rotation")));
 				break;
 			case "show":
 				foreach (string name in w.Skip(1)) { GameObject o = Find(name); if (o != null) Console.WriteLine(Show(o)); }
@@ -109,6 +114,7 @@ public static class Program
 		if (o.GetComponent<CanvasGroup>() is CanvasGroup group) s.Add(string.Format(Inv, "alpha={0:F2} interactable={1}", group.alpha, group.interactable));
 		s.Add("position=" + o.transform.position);
 		s.Add(string.Format(Inv, "rotation z={0:F1}", o.transform.eulerAngles.z));
+		if (!o.transform.localScale.Equals(Vector3.one)) s.Add("scale=" + o.transform.localScale);
 		if (o.GetComponent<ConfigurableJoint>() is ConfigurableJoint joint) s.Add(string.Format(Inv, "target x={0:F1}", joint.targetRotation.eulerAngles.x));
 		return string.Join(" ", s);
 	}

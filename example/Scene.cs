@@ -58,6 +58,7 @@ public static class Scene
 		game.CameraScript = gameCamera;
 		AudioSource music = Obj("Music").AddComponent<AudioSource>();
 		music.clip = Clip("music");
+		music.Play();
 
 		Obj("BloodParticle", tag: "BloodParticle").AddComponent<ParticleSystem>();
 		Obj("HitRayParticle", tag: "HitRayParticle").AddComponent<ParticleSystem>();

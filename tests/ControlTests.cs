@@ -63,7 +63,7 @@ public class ControlTests : Play
 	public void CamerasFollowAndTheSkyIsTintedByLevel()
 	{
 		Run("frames 100");
-		Assert.Equal(Obj("Monolith").transform.position.x, Obj("FollowCamera").transform.position.x, 1);
+		Assert.Equal(Obj("Monolith").transform.position.y, Obj("FollowCamera").transform.position.y, 1);
 		StartJump(4, 1);
 		Assert.False(Obj("MenuPlayer"));
 		Run("frames 300");
@@ -87,16 +87,16 @@ public class ControlTests : Play
 	{
 		StartJump(1, 1);
 		Game.scoreMultiplier = 2.5f;
-		Run("click _manager Game.addtomultiplier", "frames 10");
-		Assert.Equal("2.5X", Label("MultiplierLabel"));
-		Assert.NotEqual(Vector3.one, Obj("MultiplierLabel").transform.localScale);
-		Run("frames 95");
-		Assert.Equal(Vector3.one, Obj("MultiplierLabel").transform.localScale);
-		Run("click _manager Game.resetmultiplier", "frames 10");
+		Run("frames 30", "click _manager Game.resetmultiplier", "frames 10");
 		Assert.Equal(1f, Game.scoreMultiplier);
 		Assert.Equal("1X", Label("MultiplierLabel"));
-		Run("frames 50");
-		Assert.Equal(1f, Obj("MultiplierLabel").transform.localScale.x, 3);
+		Assert.NotEqual(Vector3.one, Obj("MultiplierLabel").transform.localScale);
+		Game.scoreMultiplier = 2.5f;
+		Run("frames 50", "click _manager Game.addtomultiplier", "frames 10");
+		Assert.Equal("2.5X", Label("MultiplierLabel"));
+		Assert.NotEqual(Vector3.one, Obj("MultiplierLabel").transform.localScale);
+		Run("click _manager Game.resetmultiplier", "frames 100");
+		Assert.Equal(Vector3.one, Obj("MultiplierLabel").transform.localScale);
 	}
 
 	[Fact]

@@ -50,6 +50,7 @@ public class MenuTests : Play
 	[Fact]
 	public void StartingAJumpHidesTheMenuAndSpawnsThePlayer()
 	{
+		Assert.True(Obj("Music").GetComponent<AudioSource>().isPlaying);
 		string output = StartJump(2, 3);
 		Assert.False(Obj("MenuPlayer"));
 		Assert.Equal(Obj("L2S3").transform.position, Obj("Player(Clone)").transform.position);
@@ -60,6 +61,7 @@ public class MenuTests : Play
 		Assert.True(Obj("MainCamera").GetComponent<Camera1>().enabled);
 		Assert.False(Obj("MainCamera").GetComponent<MenuCamera>().enabled);
 		Assert.False(Obj("Music").GetComponent<AudioSource>().isPlaying);
+		Assert.Contains("[sound] Music: stop", output);
 		Assert.Contains("[sound] _manager: start", output);
 		Assert.False(Obj("LevelSelect").activeSelf);
 		Assert.Equal(0f, Obj("LevelSelect").GetComponent<CanvasGroup>().alpha);

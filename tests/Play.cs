@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -14,10 +15,11 @@ public abstract class Play
 	protected Play()
 	{
 		PlayerPrefs.DeleteAll();
+		typeof(SA_Singleton<GooglePlayManager>).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		Open();
 	}
 
-	// Opens the game as the phone does: a new process that loads the scene.
+	// Opens the game as the phone does: a new process, signed out, that loads the scene.
 	protected static string Open() { return Capture(Program.Start); }
 
 	protected static string Run(params string[] lines)

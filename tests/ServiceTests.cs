@@ -38,18 +38,19 @@ public class ServiceTests : Play
 	[Fact]
 	public void AWatchedVideoUnlocksTheCurrentJump()
 	{
-		StartJump(1, 1);
+		Assert.Contains("[ad] rewarded video", Run("click Menu MenuButtons.MaintoLevel", "frames 30", "click Chartboost ChartboostManager.LaunchVideo"));
+		Run("click L1J1 JumpPrefab.StartLevelAtJump", "frames 30");
 		Run("click _manager Game.NextButton", "frames 2");
 		Assert.Equal(1, Game.JumpNumber);
 		Assert.Contains("[ad] rewarded video at Main Menu", Run("click Chartboost ChartboostManager.LaunchVideo"));
 		Assert.Equal(-1, PlayerPrefs.GetInt("L1J1"));
-		Assert.Equal(1, PlayerPrefs.GetInt("howManyUnlocks"));
+		Assert.Equal(2, PlayerPrefs.GetInt("howManyUnlocks"));
 		Run("click _manager Game.NextButton", "frames 2");
 		Assert.Equal(2, Game.JumpNumber);
 		Assert.Contains("[ad] rewarded video", Run("click Chartboost ChartboostManager.LaunchVideo"));
 		Open();
 		Run("frames 1");
-		Assert.Equal(2, Game.howManyUnlocks);
+		Assert.Equal(3, Game.howManyUnlocks);
 		Assert.Equal(Game.startUnlockTimer.ToBinary().ToString(), PlayerPrefs.GetString("PrefsTime"));
 	}
 
@@ -69,16 +70,5 @@ public class ServiceTests : Play
 		Assert.Equal(score.ToString(), Label("Row1Score"));
 		Assert.Equal("Player", Label("Row1Name"));
 		Assert.Equal("", Label("Row2Score"));
-	}
-
-	[Fact]
-	public void SignedOutRowsAreBlank()
-	{
-		Obj("Row1Score").GetComponent<Text>().text = "stale";
-		StartJump(1, 1);
-		FlipAndRelease();
-		Assert.DoesNotContain("[google play]", LandOnFinish());
-		Assert.Equal("", Label("Row1Score"));
-		Assert.Equal("", Label("Row1Name"));
 	}
 }

@@ -9,18 +9,23 @@ public class SuccessTests : Play
 		StartJump(1, 1);
 		FlipAndRelease();
 		Jump missed = Player;
-		string output = Run("turn LowerBody 350", "hit FrontFoot 0 -3 0", "frames 2");
+		string output = Run("turn LowerBody 350", "enter L1F2", "hit FrontFoot 0 -3 0", "frames 10");
+		Assert.Contains("inactive object: L1F2", output);
 		Assert.Contains("Missed", output);
 		Assert.False(missed);
+		Assert.True(Obj("ComboLabel").transform.localPosition.y < 100f);
 		Run("frames 60");
 		Assert.Equal("", Label("ComboLabel"));
-		Assert.Equal(0f, Game.fliprotation);
+		Assert.Equal(100f, Obj("ComboLabel").transform.localPosition.y, 3);
+		Assert.Equal(1f, Game.comboLabel.color.a, 3);
 	}
 
 	[Fact]
 	public void LandingOnTheFinishOpensTheLandedPanelWithANewHighScore()
 	{
 		StartJump(1, 1);
+		GooglePlayConnection.PlayerName = "Rival";
+		SA_Singleton<GooglePlayManager>.instance.SubmitScoreById(Game.LEADERBOARD_ID, 5000);
 		FlipAndRelease();
 		string output = Run("turn LowerBody 350", "enter L1F1", "hit FrontFoot 0 -3 0", "frames 50");
 		Assert.DoesNotContain("Success", output);
@@ -39,6 +44,8 @@ public class SuccessTests : Play
 		Assert.Contains("[sound] Star1Sound: starbig", output);
 		Assert.Equal(0.44f, Obj("LeaderboardGroup").GetComponent<CanvasGroup>().alpha);
 		Assert.True(Obj("SignInButton").activeSelf);
+		Assert.Equal("", Label("Row1Score"));
+		Assert.Equal("", Label("Row1Name"));
 		int score = Mathf.RoundToInt(Game.jumpScore);
 		Assert.Equal(score.ToString(), Label("HighHighScore"));
 		Assert.Equal(score, PlayerPrefs.GetInt("L1J1"));

@@ -147,7 +147,7 @@ namespace UnityEngine
 
 	public class AudioClip : Object { }
 
-	// Prints one line for each clip it plays.
+	// Prints one line for each clip it plays, and one when it stops.
 	public class AudioSource : Component
 	{
 		public AudioClip clip;
@@ -164,7 +164,11 @@ namespace UnityEngine
 			PlayOneShot(clip);
 		}
 
-		public void Stop() { isPlaying = false; }
+		public void Stop()
+		{
+			isPlaying = false;
+			Console.WriteLine("[sound] " + name + ": stop");
+		}
 	}
 
 	public class Sprite : Object { }

@@ -138,6 +138,10 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component, new()
 		{
 			var c = new T { owner = this };
+			// Unity loads a script's public string fields from the scene as "", never null.
+			if (c is MonoBehaviour)
+				foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public))
+					if (f.FieldType == typeof(string) && f.GetValue(c) == null) f.SetValue(c, "");
 			components.Add(c);
 			if (activeInHierarchy && !Engine.loading && c is MonoBehaviour b) Engine.Wake(b);
 			return c;
