@@ -52,7 +52,6 @@ public static class Scene
 		gameCamera.enabled = false;
 		gameCamera.gamescript = game;
 		gameCamera.manMenu = menuPlayer;
-		gameCamera.GroundLevel = Obj("GroundLevel").transform;
 		gameCamera.camZadd = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 0.5f));
 		gameCamera.camYadd = new AnimationCurve(new Keyframe(-1f, 0.1f), new Keyframe(0f, 0f));
 		game.CameraScript = gameCamera;
@@ -91,7 +90,7 @@ public static class Scene
 		GameObject titleText = Obj("DropIn3", title);
 		titleText.AddComponent<TextMeshProUGUI>();
 		titleText.AddComponent<DropIn3>();
-		GameObject dark = Obj("Dark", canvas);
+		Obj("Dark", canvas);
 
 		GameObject levelSelect = Obj("LevelSelect", canvas, active: false);
 		levelSelect.AddComponent<CanvasGroup>();
@@ -114,7 +113,6 @@ public static class Scene
 		MenuButtons menu = Obj("Menu", canvas).AddComponent<MenuButtons>();
 		menu.titlepanel = title;
 		menu.levelpanelparent = levelSelect;
-		menu.darkpanel = dark;
 		menu.cameraScript1 = menuCamera;
 		menu.cameraScript2 = gameCamera;
 

@@ -10,7 +10,7 @@ namespace DG.Tweening
 {
 	public enum Ease { Linear, OutQuad, OutCubic, OutBack, OutBounce }
 	public enum LoopType { Restart, Yoyo }
-	public enum RotateMode { Fast, FastBeyond360 }
+	public enum RotateMode { FastBeyond360 }
 	public delegate void TweenCallback();
 	public delegate T DOGetter<out T>();
 	public delegate void DOSetter<in T>(T pNewValue);
@@ -201,12 +201,12 @@ namespace DG.Tweening
 			return DOTween.To(t, () => t.localPosition.y, y => t.localPosition = new Vector3(t.localPosition.x, y, t.localPosition.z), endValue, duration, (a, b, k) => a + (b - a) * k);
 		}
 
-		public static Tween DORotate(this Transform t, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
+		public static Tween DORotate(this Transform t, Vector3 endValue, float duration, RotateMode mode)
 		{
 			return DOTween.To(t, () => t.eulerAngles, v => t.eulerAngles = v, endValue, duration, Lerp);
 		}
 
-		public static Tween DOBlendableRotateBy(this Transform t, Vector3 byValue, float duration, RotateMode mode = RotateMode.Fast)
+		public static Tween DOBlendableRotateBy(this Transform t, Vector3 byValue, float duration)
 		{
 			return DOTween.By(t, () => t.eulerAngles, v => t.eulerAngles = v, duration, (s, k) => s + byValue * k);
 		}

@@ -6,7 +6,6 @@ namespace TMPro
 {
 	public class TextMeshProUGUI : Component
 	{
-		public string text = "";
 		public Color color = Color.white;
 	}
 }

@@ -129,7 +129,6 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public float startSpeed;
-		public int emitted;
 		public bool isPlaying;
 		internal bool emissionEnabled = true;
 
@@ -140,7 +139,7 @@ namespace UnityEngine
 		}
 
 		public EmissionModule emission { get { return new EmissionModule { system = this }; } }
-		public void Emit(int count) { emitted += count; }
+		public void Emit(int count) { }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 	}

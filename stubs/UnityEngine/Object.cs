@@ -34,12 +34,6 @@ namespace UnityEngine
 			else obj.destroyed = true;
 		}
 
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			GameObject source = original as GameObject ?? (original as Component).gameObject;
-			return Instantiate(original, source.transform.position, source.transform.rotation);
-		}
-
 		// Copies the whole hierarchy with its components' fields; references into the copied
 		// hierarchy are pointed at the copy. The copy has no parent and starts as new.
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
@@ -220,7 +214,6 @@ namespace UnityEngine
 		internal GameObject owner;
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner.transform; } }
-		public string tag { get { return owner.tag; } }
 		public override string name { get { return owner.name; } set { owner.name = value; } }
 		public T GetComponent<T>() where T : class { return owner.GetComponent<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : class { return owner.GetComponentsInChildren<T>(includeInactive); }
@@ -309,6 +302,5 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 	}
 }

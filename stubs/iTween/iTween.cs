@@ -28,7 +28,7 @@ public class iTween : MonoBehaviour
 		Launch(target, args, k =>
 		{
 			if (args["onupdate"] is string method)
-				((GameObject)(args["onupdatetarget"] ?? target)).SendMessage(method, from + (to - from) * k);
+				target.SendMessage(method, from + (to - from) * k);
 		});
 	}
 
