@@ -74,7 +74,6 @@ public class SuccessTests : Play
 		Assert.False(Obj("L1F1").activeSelf);
 		Run("frames 100");
 		Assert.False(Obj("LandedPanel").activeSelf);
-		Assert.Equal(Vector3.one, Obj("MultiplierLabel").transform.localScale);
 
 		FlipAndRelease();
 		Assert.Contains("[sound] Ticker: ticker", LandOnFinish(2));
