@@ -39,7 +39,7 @@ public class ChartboostManager : MonoBehaviour {
         }
         else
         {
-            ChartboostSDK.Chartboost.cacheInterstitial(ChartboostSDK.CBLocation.HomeScreen);
+            ChartboostSDK.Chartboost.cacheInterstitial(ChartboostSDK.CBLocation.MainMenu);
         }
     }
     
@@ -55,7 +55,7 @@ public class ChartboostManager : MonoBehaviour {
         }
         else
         {
-            ChartboostSDK.Chartboost.cacheRewardedVideo(ChartboostSDK.CBLocation.HomeScreen);
+            ChartboostSDK.Chartboost.cacheRewardedVideo(ChartboostSDK.CBLocation.MainMenu);
         }
     }
 

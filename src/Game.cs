@@ -326,7 +326,7 @@ public class Game : MonoBehaviour {
 			if (Player) {
 				if (onFinishTrigger) {
                 // Saving Score Here
-					if (JumpScript.NeckChest.GetComponent<Rigidbody> ().velocity.magnitude < 0.02 && JumpScript.isLanding && finishTimer > 1 && !leaderboardPanel.activeSelf && !tutorialcompletePanel.activeSelf) {
+					if (JumpScript.NeckChest.GetComponent<Rigidbody> ().velocity.magnitude < 0.02 && JumpScript.isLanding && finishTimer > 1 && !leaderboardPanel.activeSelf && JumpScript.enabled) {
 
 					if (GooglePlayConnection.State == GPConnectionState.STATE_CONNECTED) {
 						SA_Singleton<GooglePlayManager>.instance.SubmitScoreById(LEADERBOARD_ID, Mathf.RoundToInt(jumpScore * scoreMultiplier));
@@ -541,7 +541,14 @@ public class Game : MonoBehaviour {
 	}
 
 	public void ResestScoresButton() {
-		PlayerPrefs.DeleteAll ();
+		for (int i = 0; i <= 6; i++) {
+			for (int j = 1; j <= 10; j++) {
+				PlayerPrefs.DeleteKey ("L" + i + "J" + j);
+			}
+		}
+		PlayerPrefs.DeleteKey ("OverallHighScore");
+		PlayerPrefs.DeleteKey ("OverallHighScoreLevel");
+		PlayerPrefs.DeleteKey ("OverallHighMultiplier");
 	}
 
 	public void SwitchPlayerDirection() {
@@ -980,6 +987,8 @@ public class Game : MonoBehaviour {
 		Measure = true;
 		FirstText = true;
 		fliprotation = 0;
+		Backflips = 0;
+		Frontflips = 0;
 
 		currentRotation = 0f;
 		oldRotation = 0f;

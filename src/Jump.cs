@@ -91,9 +91,9 @@ public class Jump : MonoBehaviour {
 					rotBackUpperArm = rotBackUpperArm + 360;
 				}
 				
-				newrotFrontUpperArm12 = rotFrontUpperArm +((newrotFrontUpperArm + rotFrontUpperArm)/2);
+				newrotFrontUpperArm12 = rotFrontUpperArm +((newrotFrontUpperArm - rotFrontUpperArm)/2);
 				
-				newrotBackUpperArm12 = rotBackUpperArm +((newrotBackUpperArm + rotBackUpperArm)/2);
+				newrotBackUpperArm12 = rotBackUpperArm +((newrotBackUpperArm - rotBackUpperArm)/2);
 				
 				newrotHead = 10;
 				newrotMidBody = -10;
@@ -127,9 +127,9 @@ public class Jump : MonoBehaviour {
 					rotBackUpperArm = rotBackUpperArm + 360;
 				}
 				
-				newrotFrontUpperArm12 = rotFrontUpperArm +((newrotFrontUpperArm + rotFrontUpperArm)/2);
+				newrotFrontUpperArm12 = rotFrontUpperArm +((newrotFrontUpperArm - rotFrontUpperArm)/2);
 				
-				newrotBackUpperArm12 =  rotBackUpperArm +((newrotBackUpperArm + rotBackUpperArm)/2);
+				newrotBackUpperArm12 =  rotBackUpperArm +((newrotBackUpperArm - rotBackUpperArm)/2);
 				
 				newrotFrontFemur = 0;  //0
 				newrotbackFemur = 0;      //0
@@ -211,10 +211,10 @@ public class Jump : MonoBehaviour {
 					rotBackUpperArm = rotBackUpperArm + 360;
 				}
 				
-				newrotFrontUpperArm12 = rotFrontUpperArm +((newrotFrontUpperArm + rotFrontUpperArm)/2);
+				newrotFrontUpperArm12 = rotFrontUpperArm +((newrotFrontUpperArm - rotFrontUpperArm)/2);
 				
 				
-				newrotBackUpperArm12 = rotBackUpperArm +((newrotBackUpperArm + rotBackUpperArm)/2);
+				newrotBackUpperArm12 = rotBackUpperArm +((newrotBackUpperArm - rotBackUpperArm)/2);
 				
 				
 				newrotHead = 0;      //0
@@ -227,7 +227,7 @@ public class Jump : MonoBehaviour {
 				
 			}
 		}
-		if (timer <= 1) {
+		if (timer <= 1 && isLanding == false) {
 		 Crouch ();
 		}	
 		if (isLanding == true){
@@ -305,10 +305,10 @@ public class Jump : MonoBehaviour {
 						rotBackUpperArm = rotBackUpperArm + 360;
 					}
 					
-					newrotFrontUpperArm12 = rotFrontUpperArm +((newrotFrontUpperArm + rotFrontUpperArm)/2);
+					newrotFrontUpperArm12 = rotFrontUpperArm +((newrotFrontUpperArm - rotFrontUpperArm)/2);
 					
 					
-					newrotBackUpperArm12 = rotBackUpperArm +((newrotBackUpperArm + rotBackUpperArm)/2);
+					newrotBackUpperArm12 = rotBackUpperArm +((newrotBackUpperArm - rotBackUpperArm)/2);
 					
 					
 					newrotHead = 0;      //0
@@ -573,9 +573,9 @@ public class Jump : MonoBehaviour {
 				rotBackUpperArm = rotBackUpperArm + 360;
 			}
 			
-			newrotFrontUpperArm12 = rotFrontUpperArm +(Mathf.Abs(newrotFrontUpperArm - rotFrontUpperArm)/2);
+			newrotFrontUpperArm12 = rotFrontUpperArm +((newrotFrontUpperArm - rotFrontUpperArm)/2);
 			
-			newrotBackUpperArm12 = rotBackUpperArm +(Mathf.Abs(newrotBackUpperArm - rotBackUpperArm)/2);
+			newrotBackUpperArm12 = rotBackUpperArm +((newrotBackUpperArm - rotBackUpperArm)/2);
 
 			newrotHead = 0;      //0
 			newrotMidBody = 0;  //0
@@ -620,9 +620,9 @@ public class Jump : MonoBehaviour {
 		if (rotBackUpperArm <= -180) {
 			rotBackUpperArm = rotBackUpperArm + 360;
 		}
-		newrotFrontUpperArm12 = rotFrontUpperArm +(Mathf.Abs(newrotFrontUpperArm - rotFrontUpperArm)/2);
+		newrotFrontUpperArm12 = rotFrontUpperArm +((newrotFrontUpperArm - rotFrontUpperArm)/2);
 		
-		newrotBackUpperArm12 = rotBackUpperArm +(Mathf.Abs(newrotBackUpperArm - rotBackUpperArm)/2);
+		newrotBackUpperArm12 = rotBackUpperArm +((newrotBackUpperArm - rotBackUpperArm)/2);
 		newrotHead = 30;
 		newrotMidBody = -20;
 		newrotLowerBody = -12;
@@ -653,9 +653,9 @@ public class Jump : MonoBehaviour {
 			rotBackUpperArm = rotBackUpperArm + 360;
 		}
 		
-		newrotFrontUpperArm12 = rotFrontUpperArm +(Mathf.Abs(newrotFrontUpperArm - rotFrontUpperArm)/2);
+		newrotFrontUpperArm12 = rotFrontUpperArm +((newrotFrontUpperArm - rotFrontUpperArm)/2);
 		
-		newrotBackUpperArm12 = rotBackUpperArm +(Mathf.Abs(newrotBackUpperArm - rotBackUpperArm)/2);
+		newrotBackUpperArm12 = rotBackUpperArm +((newrotBackUpperArm - rotBackUpperArm)/2);
 		
 		newrotHead = 10;      //10
 		newrotMidBody = -20;
@@ -687,9 +687,9 @@ public class Jump : MonoBehaviour {
 			rotBackUpperArm = rotBackUpperArm + 360;
 		}
 		
-		newrotFrontUpperArm12 = rotFrontUpperArm +(Mathf.Abs(newrotFrontUpperArm - rotFrontUpperArm)/2);
+		newrotFrontUpperArm12 = rotFrontUpperArm +((newrotFrontUpperArm - rotFrontUpperArm)/2);
 		
-		newrotBackUpperArm12 = rotBackUpperArm +(Mathf.Abs(newrotBackUpperArm - rotBackUpperArm)/2);
+		newrotBackUpperArm12 = rotBackUpperArm +((newrotBackUpperArm - rotBackUpperArm)/2);
 		newrotHead = -45;
 		newrotMidBody = -15;
 		newrotLowerBody = -15;
@@ -720,9 +720,9 @@ public class Jump : MonoBehaviour {
 			rotBackUpperArm = rotBackUpperArm + 360;
 		}
 		
-		newrotFrontUpperArm12 = rotFrontUpperArm +(Mathf.Abs(newrotFrontUpperArm - rotFrontUpperArm)/2);
+		newrotFrontUpperArm12 = rotFrontUpperArm +((newrotFrontUpperArm - rotFrontUpperArm)/2);
 		
-		newrotBackUpperArm12 = rotBackUpperArm +(Mathf.Abs(newrotBackUpperArm - rotBackUpperArm)/2);
+		newrotBackUpperArm12 = rotBackUpperArm +((newrotBackUpperArm - rotBackUpperArm)/2);
 		newrotHead = -45;
 		newrotMidBody = 25;
 		newrotLowerBody = 25;
@@ -752,9 +752,9 @@ public class Jump : MonoBehaviour {
 			rotBackUpperArm = rotBackUpperArm + 360;
 		}
 		
-		newrotFrontUpperArm12 = rotFrontUpperArm +(Mathf.Abs(newrotFrontUpperArm - rotFrontUpperArm)/2);
+		newrotFrontUpperArm12 = rotFrontUpperArm +((newrotFrontUpperArm - rotFrontUpperArm)/2);
 		
-		newrotBackUpperArm12 = rotBackUpperArm +(Mathf.Abs(newrotBackUpperArm - rotBackUpperArm)/2);
+		newrotBackUpperArm12 = rotBackUpperArm +((newrotBackUpperArm - rotBackUpperArm)/2);
 		newrotHead = 0;      //0
 		newrotMidBody = 0;  //0
 		newrotLowerBody = 0; //0

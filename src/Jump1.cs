@@ -36,7 +36,7 @@ public class Jump1 : MonoBehaviour
     {
     }
 
-    void FixedUpdate ()
+    void Update ()
     {
         if (Input.GetKeyDown(KeyCode.Space))
         {

@@ -146,13 +146,13 @@ public class LandedPanel : MonoBehaviour {
             if (star1 >= star3)
             {
                 LowStar2.gameObject.SetActive(true);
-                Pop(LowStar2.gameObject, 0.25f);
+                Pop(LowStar2.gameObject, 0.5f);
 
             }
             if (star1 >= star4)
             {
                 LowStar3.gameObject.SetActive(true);
-                Pop(LowStar3.gameObject, 0.5f);
+                Pop(LowStar3.gameObject, 1f);
 
 
             }

@@ -24,7 +24,7 @@ public class MenuCamera : MonoBehaviour {
 	
 	void FixedUpdate ()
     {
-        	this.transform.position -=  (Vector3.left * panSpeed);
+        	this.transform.position = Vector3.Lerp (this.transform.position, newSpot, panSpeed * Time.deltaTime);
         
         skyRotation += 0.05f;
         skyRotation %= 360f;

@@ -28,6 +28,17 @@ public class JumpTests : Play
 	}
 
 	[Fact]
+	public void UpperArmsTurnThroughTheHalfwayToEachPose()
+	{
+		StartJump(1, 1);
+		Run("turn FrontUpperarm 340");
+		Steps(1);
+		Assert.Equal(20f, Player.newrotFrontUpperArm12, 2);
+		Steps(2);
+		Assert.Equal(10f, Player.newrotFrontUpperArm12, 2);
+	}
+
+	[Fact]
 	public void ScoreCountsFlipsAndTricks()
 	{
 		StartJump(1, 1);
@@ -84,7 +95,7 @@ public class JumpTests : Play
 	{
 		StartJump(1, 1);
 		Steps(2);
-		Run("turn LowerBody 90", "frames 1", "turn LowerBody 180", "frames 1", "turn LowerBody 270", "frames 1");
+		Run("turn LowerBody 270", "frames 1", "turn LowerBody 180", "frames 1", "turn LowerBody 90", "frames 1");
 		Vector3 rig = Obj("CameraRig").transform.position;
 		string output = Run("velocity NeckChest 0 -4 0", "hit Head 0 -12 0", "frames 10");
 		Assert.Equal(1, PlayerPrefs.GetInt("Flops"));
@@ -110,5 +121,8 @@ public class JumpTests : Play
 		Assert.False(Player.isCrashing);
 		Assert.True(Game.switchButton.interactable);
 		Assert.Equal(1f, Game.scoreMultiplier);
+		Steps(2);
+		Run("turn LowerBody 270", "frames 1", "turn LowerBody 180", "frames 1", "turn LowerBody 90", "frames 1");
+		Assert.Equal(" Frontflip", Label("ComboLabel"));
 	}
 }

@@ -17,7 +17,7 @@ public class MenuTests : Play
 		Assert.All(Obj("Menu").GetComponent<MenuButtons>().levelPanels, p => Assert.NotNull(p.GetComponent<MenuLevelPanel>()));
 		Assert.True(Chartboost.hasInterstitial(CBLocation.MainMenu) && Chartboost.hasRewardedVideo(CBLocation.MainMenu));
 		Assert.True(RenderSettings.skybox.GetFloat("_Rotation") > 0f);
-		Assert.Equal(-17f, Obj("MainCamera").transform.position.x, 3);
+		Assert.Equal(Obj("Spot1").transform.position.x, Obj("MainCamera").transform.position.x, 3);
 	}
 
 	[Fact]
@@ -43,8 +43,8 @@ public class MenuTests : Play
 		Run("click Menu MenuButtons.NextLevelPanel", "frames 20");
 		Assert.True(Obj("LevelPanel1").activeSelf);
 		Assert.False(Obj("LevelPanel6").activeSelf);
-		Run("click MainCamera MenuCamera.ShowLevel 2");
-		Assert.Equal(Obj("Spot1").transform.position.x, Obj("MainCamera").GetComponent<MenuCamera>().newSpot.x);
+		Run("click MainCamera MenuCamera.ShowLevel 1", "frames 300");
+		Assert.Equal(Obj("Spot2").transform.position.x, Obj("MainCamera").transform.position.x, 1);
 	}
 
 	[Fact]
@@ -86,8 +86,13 @@ public class MenuTests : Play
 		Run("click _manager Game.DoneButtonFromSettings", "frames 40");
 		Assert.False(Obj("SettingsPanel").activeSelf);
 		Assert.Equal(0f, Obj("LevelSelect").transform.position.y, 3);
+		PlayerPrefs.SetInt("L6J10", 900);
+		PlayerPrefs.SetInt("OverallHighScore", 900);
+		PlayerPrefs.SetInt("isAdFree", 1);
 		Run("click _manager Game.ResestScoresButton");
-		Assert.False(PlayerPrefs.HasKey("PrefsTime"));
+		Assert.False(PlayerPrefs.HasKey("L6J10") || PlayerPrefs.HasKey("OverallHighScore"));
+		Assert.Equal(1, PlayerPrefs.GetInt("isAdFree"));
+		Assert.True(PlayerPrefs.HasKey("PrefsTime"));
 		Run("click _manager Game.ResetLevel", "frames 2");
 		Assert.True(Obj("Title").activeSelf);
 		Assert.False(Obj("InGamePanel").activeSelf);

@@ -35,6 +35,7 @@ public class SuccessTests : Play
 		Assert.DoesNotContain("[google play]", output);
 		Assert.False(Obj("LandedPanel").activeSelf);
 		output = Run("frames 60");
+		Assert.DoesNotContain("Success", output);
 		Assert.True(Obj("LandedPanel").activeSelf);
 		Assert.Equal(0f, Obj("LandedPanel").transform.position.y, 3);
 		Assert.True(Obj("HighScoreGroup").activeSelf);

@@ -9,7 +9,6 @@ namespace ChartboostSDK
 	public class CBLocation
 	{
 		public static readonly CBLocation MainMenu = new CBLocation("Main Menu");
-		public static readonly CBLocation HomeScreen = new CBLocation("Home Screen");
 		readonly string name;
 		CBLocation(string name) { this.name = name; }
 		public override string ToString() { return name; }
