@@ -74,7 +74,7 @@ public class Die : MonoBehaviour {
             bloodprefab = GameObject.FindGameObjectWithTag("BloodParticle").GetComponent<ParticleSystem>();
         }
         // The z offsets (-0.1 here, -0.2 for hit rays) keep the two effects at different depths.
-        blood = Instantiate(bloodprefab, new Vector3(contact.point.x, contact.point.y, contact.point.z-0.1f),Quaternion.identity) as ParticleSystem;
+        blood = Instantiate(bloodprefab, new Vector3(contact.point.x, contact.point.y, contact.point.z-0.1f),Quaternion.identity);
 		// Parented to this body part so the blood moves with it.
 		blood.transform.parent = this.gameObject.transform;
 
@@ -88,7 +88,7 @@ public class Die : MonoBehaviour {
             {
                 hitraysprefab = GameObject.FindGameObjectWithTag("HitRayParticle").GetComponent<ParticleSystem>();
             }
-            hitrays = Instantiate(hitraysprefab, new Vector3(contact.point.x, contact.point.y, contact.point.z - 0.2f), Quaternion.identity) as ParticleSystem;
+            hitrays = Instantiate(hitraysprefab, new Vector3(contact.point.x, contact.point.y, contact.point.z - 0.2f), Quaternion.identity);
 			hitrays.Play ();
 			Destroy (hitrays.gameObject,2.0f);
 		}

@@ -466,7 +466,7 @@ public class Game : MonoBehaviour {
 
 	public void resetMultiLabel () {
 
-		multiplierLabel.gameObject.transform.localScale = new Vector3 (1, 1, 1);
+		multiplierLabel.gameObject.transform.localScale = Vector3.one;
 
 	}
 	public void resetmultiplier () {
@@ -599,9 +599,7 @@ public class Game : MonoBehaviour {
 	public void SetUpSkyColour () {
 
 		Color ColorBlue;
-		ColorBlue = new Color ();
 		Color ColorPurple;
-		ColorPurple = new Color ();
 
 		ColorUtility.TryParseHtmlString("#7F7F7FFF", out ColorBlue);
 		ColorUtility.TryParseHtmlString("#CA4141FF", out ColorPurple);
@@ -639,10 +637,8 @@ public class Game : MonoBehaviour {
 		Debug.Log (jumpcount);
 		Spawns = new GameObject[jumpcount];
 		Finishes = new GameObject[jumpcount];
-		FinishTrigger[] FinishTriggerArray = new FinishTrigger[jumpcount];
-		SpawnTag[] SpawnTagArray = new SpawnTag[jumpcount];
-		FinishTriggerArray = FinishHolder.GetComponentsInChildren<FinishTrigger>(true);
-		SpawnTagArray = SpawnHolder.GetComponentsInChildren<SpawnTag> ();
+		FinishTrigger[] FinishTriggerArray = FinishHolder.GetComponentsInChildren<FinishTrigger>(true);
+		SpawnTag[] SpawnTagArray = SpawnHolder.GetComponentsInChildren<SpawnTag> ();
 		for(int i = 0; i < jumpcount; i++) {
 			Finishes[i] = FinishTriggerArray[i].gameObject;
 			Spawns[i] = SpawnTagArray[i].gameObject;
@@ -814,7 +810,7 @@ public class Game : MonoBehaviour {
 		comboLabel.text = string.Empty;
 		KillFinish ();
 		Level = 1;
-		SetUpGame (1);
+		SetUpGame (Level);
 		NextJump (1);
 		finishTimer = 0f;
 		inGamePanelJumpButton.SetActive (true);
@@ -892,7 +888,7 @@ public class Game : MonoBehaviour {
 
 		playerHead = null;
 		Destroy (Player);
-		Player = Instantiate(prefab, Spawns[jumpnum-1].transform.position, Spawns[jumpnum-1].transform.rotation) as GameObject;
+		Player = Instantiate(prefab, Spawns[jumpnum-1].transform.position, Spawns[jumpnum-1].transform.rotation);
 		JumpScript = Player.GetComponent<Jump>();
 
 		if (Spawns[jumpnum-1].transform.rotation.eulerAngles.y < 90f) {
@@ -934,18 +930,18 @@ public class Game : MonoBehaviour {
 
 		ParticleSystem sparkle = GameObject.FindGameObjectWithTag ("Sparkle").GetComponent<ParticleSystem>();
 		Debug.Log (sparkle.gameObject.name);
-		ParticleSystem.EmissionModule eee = sparkle.emission;
-		eee.enabled = true;
+		ParticleSystem.EmissionModule emission = sparkle.emission;
+		emission.enabled = true;
 		sparkle.Play ();
-		eee.enabled = true;
+		emission.enabled = true;
 		Debug.Log ("Sparkling");
-		eee.enabled = true;
+		emission.enabled = true;
 		yield return new WaitForSeconds (time);
 		if (sparkle.isPlaying) {
 			sparkle.Stop ();
 			Debug.Log ("Done Sparkling");
 		}
-		eee.enabled = false;
+		emission.enabled = false;
 		
 	}
 	
@@ -967,7 +963,7 @@ public class Game : MonoBehaviour {
 		CameraScript.isCrashing = false;
 
 		ResetObjects ();
-		Player = Instantiate(prefab, Spawns[jumpnum-1].transform.position, Spawns[jumpnum-1].transform.rotation) as GameObject;
+		Player = Instantiate(prefab, Spawns[jumpnum-1].transform.position, Spawns[jumpnum-1].transform.rotation);
 		JumpScript = Player.GetComponent<Jump>();
 
 		if (Spawns[jumpnum-1].transform.rotation.eulerAngles.y < 90f) {

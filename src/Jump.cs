@@ -19,7 +19,7 @@ public class Jump : MonoBehaviour {
 	public bool jumpclicked;
 
 	public SpriteRenderer backhandsp, backupperarmsp, backforearmsp, backupperlegsp, backcalfsp, backfootsp, lowerbacksp, midbacksp, neckchestsp, headsp, jawsp, frontupperlegsp, frontcalfsp, frontfootsp, frontarmsp, fronthandsp, frontforearmsp;
-	RaycastHit raycstht;
+	RaycastHit raycastHit;
 	public GameObject RayPointFoot;
 	public LayerMask mask;
 	public Button MoveOneButton, MoveTwoButton, switchButton;
@@ -60,12 +60,12 @@ public class Jump : MonoBehaviour {
 				UnFreezeFreezeFootRotation();
 				if (isLanding == true) {
 					isLanding = false;
-					JointDrive temp2 = frontFoot.angularXDrive;
-					temp2.positionSpring = 400;
-					temp2.positionDamper = 0.5f;
+					JointDrive drive = frontFoot.angularXDrive;
+					drive.positionSpring = 400;
+					drive.positionDamper = 0.5f;
 					
-					frontFoot.angularXDrive = temp2;
-					backFoot.angularXDrive = temp2;
+					frontFoot.angularXDrive = drive;
+					backFoot.angularXDrive = drive;
 				}
 				
 				isReadyToLand = false;
@@ -277,10 +277,10 @@ public class Jump : MonoBehaviour {
 	}
 
 	public void checkHeightLanding(){
-			Physics.Raycast (RayPointFoot.transform.position,(Vector3.down * 100), out raycstht, 100.0f, mask);
-			Debug.DrawRay (raycstht.point, raycstht.normal*10, Color.white,5);
+			Physics.Raycast (RayPointFoot.transform.position,(Vector3.down * 100), out raycastHit, 100.0f, mask);
+			Debug.DrawRay (raycastHit.point, raycastHit.normal*10, Color.white,5);
 		
-			if(RayPointFoot.transform.position.y - raycstht.point.y > 1){	
+			if(RayPointFoot.transform.position.y - raycastHit.point.y > 1){	
 				if(frontFoot.GetComponent<Rigidbody>().velocity.y < -3.5f){
 					step = 5;
 					UnFreezeFreezeFootRotation();
@@ -325,11 +325,11 @@ public class Jump : MonoBehaviour {
 	}
 
 	public float GetNormalAngle(){
-		Physics.Raycast (RayPointFoot.transform.position,(Vector3.down * 100), out raycstht, 100.0f, mask);
-		Debug.DrawRay (raycstht.point, raycstht.normal*10, Color.white,5);
-		float angle = Vector3.Angle (Vector3.up, raycstht.normal);
+		Physics.Raycast (RayPointFoot.transform.position,(Vector3.down * 100), out raycastHit, 100.0f, mask);
+		Debug.DrawRay (raycastHit.point, raycastHit.normal*10, Color.white,5);
+		float angle = Vector3.Angle (Vector3.up, raycastHit.normal);
 
-		if(raycstht.normal.x < 0){
+		if(raycastHit.normal.x < 0){
 			angle = -angle;
 		}
 
@@ -489,55 +489,55 @@ public class Jump : MonoBehaviour {
 
 	public void Die(){
 		SetCurrentRot();
-		JointDrive temp2 = frontFemur.angularXDrive;
-		temp2.positionSpring = 0.5f;	
-		temp2.positionDamper = 0;	
-		frontFemur.angularXDrive = temp2;
-		backFemur.angularXDrive = temp2;
-		frontCalf.angularXDrive = temp2;
-		backCalf.angularXDrive = temp2;
-		frontFoot.angularXDrive = temp2;
-		backFoot.angularXDrive = temp2;
-		lowerBody.angularXDrive = temp2;
-		midBody.angularXDrive = temp2;
-		frontHand.angularXDrive = temp2;
-		backHand.angularXDrive = temp2;
-		frontForearm.angularXDrive = temp2;
-		backForearm.angularXDrive = temp2;
-		temp2.positionSpring = 1;
-		frontUpperarm.angularXDrive = temp2;
-		backUpperarm.angularXDrive = temp2;
-		temp2.positionSpring = 0.5f;
-		head.angularXDrive = temp2;
+		JointDrive drive = frontFemur.angularXDrive;
+		drive.positionSpring = 0.5f;	
+		drive.positionDamper = 0;	
+		frontFemur.angularXDrive = drive;
+		backFemur.angularXDrive = drive;
+		frontCalf.angularXDrive = drive;
+		backCalf.angularXDrive = drive;
+		frontFoot.angularXDrive = drive;
+		backFoot.angularXDrive = drive;
+		lowerBody.angularXDrive = drive;
+		midBody.angularXDrive = drive;
+		frontHand.angularXDrive = drive;
+		backHand.angularXDrive = drive;
+		frontForearm.angularXDrive = drive;
+		backForearm.angularXDrive = drive;
+		drive.positionSpring = 1;
+		frontUpperarm.angularXDrive = drive;
+		backUpperarm.angularXDrive = drive;
+		drive.positionSpring = 0.5f;
+		head.angularXDrive = drive;
 		Debug.Log("SpringSetDie");
 	}
 
 	
 	public void SetPositionSpringLanding(float spring){	
 		SetCurrentRot();
-		JointDrive temp2 = frontFemur.angularXDrive;
-		temp2.positionSpring = spring;
-		temp2.positionDamper = 10;
+		JointDrive drive = frontFemur.angularXDrive;
+		drive.positionSpring = spring;
+		drive.positionDamper = 10;
 		
-		frontFoot.angularXDrive = temp2;
-		backFoot.angularXDrive = temp2;
-		frontHand.angularXDrive = temp2;
-		backHand.angularXDrive = temp2;
-		frontForearm.angularXDrive = temp2;
-		backForearm.angularXDrive = temp2;
-		temp2.positionSpring = spring;
-		frontUpperarm.angularXDrive = temp2;
-		backUpperarm.angularXDrive = temp2;
-		temp2.positionSpring = 250;
-		lowerBody.angularXDrive = temp2;
-		midBody.angularXDrive = temp2;
-		frontFemur.angularXDrive = temp2;
-		backFemur.angularXDrive = temp2;
-		temp2.positionSpring = 150;
-		frontCalf.angularXDrive = temp2;
-		backCalf.angularXDrive = temp2;
-		temp2.positionSpring = 50;
-		head.angularXDrive = temp2;
+		frontFoot.angularXDrive = drive;
+		backFoot.angularXDrive = drive;
+		frontHand.angularXDrive = drive;
+		backHand.angularXDrive = drive;
+		frontForearm.angularXDrive = drive;
+		backForearm.angularXDrive = drive;
+		drive.positionSpring = spring;
+		frontUpperarm.angularXDrive = drive;
+		backUpperarm.angularXDrive = drive;
+		drive.positionSpring = 250;
+		lowerBody.angularXDrive = drive;
+		midBody.angularXDrive = drive;
+		frontFemur.angularXDrive = drive;
+		backFemur.angularXDrive = drive;
+		drive.positionSpring = 150;
+		frontCalf.angularXDrive = drive;
+		backCalf.angularXDrive = drive;
+		drive.positionSpring = 50;
+		head.angularXDrive = drive;
 	}
 	public void Land(){
 			
@@ -551,12 +551,12 @@ public class Jump : MonoBehaviour {
 			SetPositionSpringLanding (60);
 			frontFoot.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotation;
 			backFoot.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotation;
-			JointDrive temp2 = frontFoot.angularXDrive;
-			temp2.positionSpring = 160;
-			temp2.positionDamper = 11;
+			JointDrive drive = frontFoot.angularXDrive;
+			drive.positionSpring = 160;
+			drive.positionDamper = 11;
 			
-			frontFoot.angularXDrive = temp2;
-			backFoot.angularXDrive = temp2;
+			frontFoot.angularXDrive = drive;
+			backFoot.angularXDrive = drive;
 			
 			newrotFrontHand = 0;
 			newrotBackHand = 0;

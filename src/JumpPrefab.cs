@@ -38,7 +38,7 @@ public class JumpPrefab : MonoBehaviour {
         GameObject oldPlayer = GameObject.FindGameObjectWithTag("MenuPlayer");
         if (oldPlayer)
         {
-            GameObject.FindGameObjectWithTag("MenuPlayer").SetActive(false);
+            oldPlayer.SetActive(false);
         }
        
         gameScript.inGamePanelCG.interactable = true;

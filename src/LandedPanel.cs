@@ -90,21 +90,21 @@ public class LandedPanel : MonoBehaviour {
             HighStar3.gameObject.SetActive(false);
 
 
-            int star1 = gameScript.LevelStarScores[gameScript.Level - 1, gameScript.JumpNumber - 1, 0];
-            int star2 = gameScript.LevelStarScores[gameScript.Level - 1, gameScript.JumpNumber - 1, 1];
-            int star3 = gameScript.LevelStarScores[gameScript.Level - 1, gameScript.JumpNumber - 1, 2];
+            int star1Score = gameScript.LevelStarScores[gameScript.Level - 1, gameScript.JumpNumber - 1, 0];
+            int star2Score = gameScript.LevelStarScores[gameScript.Level - 1, gameScript.JumpNumber - 1, 1];
+            int star3Score = gameScript.LevelStarScores[gameScript.Level - 1, gameScript.JumpNumber - 1, 2];
 
-            if (gameScript.jumpScore * gameScript.scoreMultiplier >= star1)
+            if (gameScript.jumpScore * gameScript.scoreMultiplier >= star1Score)
             {
                 HighStar1.gameObject.SetActive(true);
                 Pop(HighStar1.gameObject, 0f);
             }
-            if (gameScript.jumpScore  * gameScript.scoreMultiplier >= star2)
+            if (gameScript.jumpScore  * gameScript.scoreMultiplier >= star2Score)
             {
                 HighStar2.gameObject.SetActive(true);
                 Pop(HighStar2.gameObject, 0.5f);
             }
-            if (gameScript.jumpScore * gameScript.scoreMultiplier >= star3)
+            if (gameScript.jumpScore * gameScript.scoreMultiplier >= star3Score)
             {
                 HighStar3.gameObject.SetActive(true);
                 Pop(HighStar3.gameObject, 1f);
@@ -128,28 +128,28 @@ public class LandedPanel : MonoBehaviour {
             Debug.Log(key);
 
 
-            int star1 = PlayerPrefs.GetInt(key);
-            int star2 = gameScript.LevelStarScores[gameScript.Level - 1, gameScript.JumpNumber - 1, 0];
-            int star3 = gameScript.LevelStarScores[gameScript.Level - 1, gameScript.JumpNumber - 1, 1];
-            int star4 = gameScript.LevelStarScores[gameScript.Level - 1, gameScript.JumpNumber - 1, 2];
+            int highScore = PlayerPrefs.GetInt(key);
+            int star1Score = gameScript.LevelStarScores[gameScript.Level - 1, gameScript.JumpNumber - 1, 0];
+            int star2Score = gameScript.LevelStarScores[gameScript.Level - 1, gameScript.JumpNumber - 1, 1];
+            int star3Score = gameScript.LevelStarScores[gameScript.Level - 1, gameScript.JumpNumber - 1, 2];
 
             LowStar1.gameObject.SetActive(false);
             LowStar2.gameObject.SetActive(false);
             LowStar3.gameObject.SetActive(false);
 
-            if (star1 >= star2)
+            if (highScore >= star1Score)
             {
                 LowStar1.gameObject.SetActive(true);
                 Pop(LowStar1.gameObject, 0f);
 
             }
-            if (star1 >= star3)
+            if (highScore >= star2Score)
             {
                 LowStar2.gameObject.SetActive(true);
                 Pop(LowStar2.gameObject, 0.5f);
 
             }
-            if (star1 >= star4)
+            if (highScore >= star3Score)
             {
                 LowStar3.gameObject.SetActive(true);
                 Pop(LowStar3.gameObject, 1f);
@@ -183,21 +183,21 @@ public class LandedPanel : MonoBehaviour {
             secondstring = string.Empty;
         }
 
-        int temp;
-        int templevel;
+        int nextJump;
+        int nextLevel;
 
         if (gameScript.JumpNumber <= 9)
         {
-            temp = gameScript.JumpNumber + 1;
-            templevel = gameScript.Level;
+            nextJump = gameScript.JumpNumber + 1;
+            nextLevel = gameScript.Level;
         }
         else
         {
-            templevel = gameScript.Level + 1;
-            temp = 1;
+            nextLevel = gameScript.Level + 1;
+            nextJump = 1;
         }
 
-        string key2 = "L" + templevel + "J" + temp;
+        string key2 = "L" + nextLevel + "J" + nextJump;
 
         if (PlayerPrefs.GetInt(key2) == 0 || !PlayerPrefs.HasKey(key2))//if its zero or doesnt exist
         {
@@ -205,7 +205,7 @@ public class LandedPanel : MonoBehaviour {
         }
         else//doesnt equal 0 and exists
         {
-            firststring = "Next Jump L" + templevel + "J" + temp;
+            firststring = "Next Jump L" + nextLevel + "J" + nextJump;
         }
 
         ReadOutLabel.text = firststring + secondstring;

@@ -25,8 +25,7 @@ public class MenuButtons : MonoBehaviour {
         Debug.Log(NumberOfLevels);
         levelPanels = new GameObject[NumberOfLevels];
 
-        MenuLevelPanel[] levelpanelArray = new MenuLevelPanel[NumberOfLevels];
-        levelpanelArray = levelpanelparent.GetComponentsInChildren<MenuLevelPanel>(true);
+        MenuLevelPanel[] levelpanelArray = levelpanelparent.GetComponentsInChildren<MenuLevelPanel>(true);
         for( int i = 0; i <= NumberOfLevels -1;i++ )
         {
             levelPanels[i] = levelpanelArray[i].gameObject;
